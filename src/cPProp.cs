@@ -312,7 +312,7 @@ namespace clPhysProp
                 if (Math.Round(tRPP.dewT - tRPP.Tcrt, 4) > 0)
                 {
                     lngErr = 500000;
-                    sErrMsg = cExceptions.FormatMessage("", "W5830", tRPP.dewT.ToString("0.00"), tRPP.Tc.ToString("0.00"), 1);
+                    sErrMsg = cExceptions.FormatMessage("", "W5830", tRPP.dewT.ToString("0.00"), tRPP.Tcrt.ToString("0.00"), 1);
                     return;
                 }
                 // Outlet and mean pressures equal Pi, so the condenser is treated without a
