@@ -291,6 +291,7 @@ namespace clPhysProp
 
             try
             {
+                lngErr = 0;
                 // practical limit 
                 tRPP.TdewMax = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_tsat, clLibConst.xVoid, Convert.ToSingle(rPmax), 1, kSide, ref _bubTC);
                 tRPP.dewT = rTdew;

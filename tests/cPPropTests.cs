@@ -156,6 +156,7 @@ namespace clPhysProp.Tests
         {
             oPP.SetFluidPPLib(1, 0, 1, ref lngErr, ref sErrMsg);
             cFluidPP tRPP = new cFluidPP();
+            lngErr = 500000; // left from an earlier failed call
             oPP.CalcTPh_C(40, 20, 5, 50, 0, 0, 0, tRPP, ref lngErr, ref sErrMsg);
             Assert.Equal(0, lngErr);
             // Pmax 50 bar lies above the critical pressure: TdewMax is held to Tc
