@@ -45,7 +45,7 @@ namespace clPhysProp
                 tRPP.dewROV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_RoV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC);
                 // Viscosities are divided by 1000 everywhere in this class, so the stored values
                 // are in a unit 1000 times larger than the library's.
-                tRPP.dewMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC) / Convert.ToSingle(1000);
+                tRPP.dewMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC) / 1000;
                 tRPP.dewCPV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_CpV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC);
                 tRPP.dewCTV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_cCV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC);
                 if (iRecalcAll == 1)
@@ -73,7 +73,7 @@ namespace clPhysProp
                     }
                     tRPP.Hi = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_HL, Convert.ToSingle(tempDTbub), Convert.ToSingle(dblPbub), 0, _ppc, ref _bubTC);
                     tRPP.bubROL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_RoL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 0, _ppc, ref _bubTC);
-                    tRPP.bubMUL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 0, _ppc, ref _bubTC) / Convert.ToSingle(1000);
+                    tRPP.bubMUL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 0, _ppc, ref _bubTC) / 1000;
                     tRPP.bubCTL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_cCL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 0, _ppc, ref _bubTC);
                     tRPP.bubCPL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_CpL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 0, _ppc, ref _bubTC);
                     tRPP.bubTES = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_TeL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pev), 0, _ppc, ref _bubTC);
@@ -129,19 +129,19 @@ namespace clPhysProp
                     // ********** At Pstart
                     // liquid at Tstart // RE
                     tRPP.stROL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_RoL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC);
-                    tRPP.stMUL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC) / Convert.ToSingle(1000);
+                    tRPP.stMUL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC) / 1000;
                     tRPP.stCTL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_cCL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC);
                     tRPP.stCPL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_CpL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC);
                     tRPP.stTES = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_TeL, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC);
                     // vap at Tstart //RE
                     tRPP.stROV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_RoV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC);
-                    tRPP.stMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC) / Convert.ToSingle(1000);
+                    tRPP.stMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC) / 1000;
                     tRPP.stCTV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_cCV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC);
                     tRPP.stCPV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_CpV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC);
                 }
                 // ********* At PSupHeat of evaporator:
                 tRPP.shROV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_RoV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC); // sh at To
-                tRPP.shMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC) / Convert.ToSingle(1000);
+                tRPP.shMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC) / 1000;
                 tRPP.shCTV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_cCV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC);
                 tRPP.shCPV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_CpV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC);
                 tRPP.shH = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_HV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Pev), 1, _ppc, ref _bubTC);
@@ -152,7 +152,7 @@ namespace clPhysProp
                     {
                         // ********* Overh vap at Po:
                         tRPP.shuROV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_RoV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Po), 1, _ppc, ref _bubTC);
-                        tRPP.shuMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Po), 1, _ppc, ref _bubTC) / Convert.ToSingle(1000);
+                        tRPP.shuMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Po), 1, _ppc, ref _bubTC) / 1000;
                         tRPP.shuCTV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_cCV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Po), 1, _ppc, ref _bubTC);
                         tRPP.shuCPV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_CpV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Po), 1, _ppc, ref _bubTC);
                         tRPP.shuH = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_HV, Convert.ToSingle(tRPP.To), Convert.ToSingle(tRPP.Po), 1, _ppc, ref _bubTC);
@@ -358,11 +358,11 @@ namespace clPhysProp
 
                 // ********** At PVM
                 tRPP.dewROV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_RoV, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 1, kSide, ref _bubTC);
-                tRPP.dewMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 1, kSide, ref _bubTC) / Convert.ToSingle(1000);
+                tRPP.dewMUV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuV, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 1, kSide, ref _bubTC) / 1000;
                 tRPP.dewCPV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_CpV, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 1, kSide, ref _bubTC);
                 tRPP.dewCTV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_cCV, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 1, kSide, ref _bubTC);
                 tRPP.bubROL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_RoL, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 0, kSide, ref _bubTC);
-                tRPP.bubMUL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuL, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 0, kSide, ref _bubTC) / Convert.ToSingle(1000);
+                tRPP.bubMUL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_MuL, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 0, kSide, ref _bubTC) / 1000;
                 tRPP.bubCTL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_cCL, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 0, kSide, ref _bubTC);
                 tRPP.bubCPL = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_CpL, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 0, kSide, ref _bubTC);
                 tRPP.bubTES = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_TeL, clLibConst.xVoid, Convert.ToSingle(tRPP.PVM), 0, kSide, ref _bubTC);
