@@ -91,8 +91,8 @@ namespace clPhysProp
                 }
                 else
                 { // if Hi known: fix Xi 
-                    // A negative rXi means Hi already holds a value, from line 65 in this call or
-                    // from an earlier call when iRecalcAll is not 1. The quality comes from the
+                    // A negative rXi means Hi already holds a value, from the iRecalcAll block above
+                    // or from an earlier call when iRecalcAll is not 1. The quality comes from the
                     // lever rule on the saturation enthalpies at Pev. If dewH equals bubH, this
                     // double division yields Infinity or NaN rather than an exception.
                     tRPP.Xi = (tRPP.Hi - tRPP.bubH) / (tRPP.dewH - tRPP.bubH);
@@ -108,8 +108,8 @@ namespace clPhysProp
                     dblHV = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_HV, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), 1, _ppc, ref _bubTC);
                     // This is the quality after an isenthalpic drop to the higher Pstart. For
                     // example, Hi 250, HL 210 and HV 410 give Xstart = 40 / 200 = 0.2. Hi must
-                    // already be set at this point, either from line 65 or 78 or from an earlier
-                    // call.
+                    // already be set at this point, either from the iRecalcAll block or the rXi
+                    // branch above or from an earlier call.
                     tRPP.Xstart = (tRPP.Hi - dblHL) / (dblHV - dblHL); // resulting x2 from Ti 
                     tRPP.Tstart = oPPCalc.GetPhysProp(CPhysPropCalculator.ppProperty.p_tsat, clLibConst.xVoid, Convert.ToSingle(tRPP.Pstart), Convert.ToSingle(tRPP.Xstart), _ppc, ref _bubTC); // resulting T2 from x2                
                 }
